@@ -35,10 +35,10 @@ public class UserImageController : MonoBehaviour {
 		// After a newly unlocked level, the marker starts on the previous level and moves to the
 		// current one 0.6 s later.
 		if (GameDataController.instance.newLevelUnlocked) {
-			levelSelectorPosition = MapControllerN.instance.getLevelSelectorPosition(GameDataController.instance.curLevel - 1);
+			levelSelectorPosition = MapController.instance.getLevelSelectorPosition(GameDataController.instance.curLevel - 1);
 			Invoke ("moveMyImagesToNextLevel", 0.6f);
 		} else {
-			levelSelectorPosition = MapControllerN.instance.getLevelSelectorPosition (GameDataController.instance.curLevel);
+			levelSelectorPosition = MapController.instance.getLevelSelectorPosition (GameDataController.instance.curLevel);
 		}
 
 		// The offset of 0.8 keeps the marker above the selector; z 10 is used only until the first
@@ -74,7 +74,6 @@ public class UserImageController : MonoBehaviour {
 		// Cleared first so the move plays only once per unlock.
 		GameDataController.instance.newLevelUnlocked = false;
 
-		// Positions come from MapController here, while addMyImages uses MapControllerN.
 		Vector3 levelSelectorPosition = MapController.instance.getLevelSelectorPosition (GameDataController.instance.curLevel);
 
 		TweenParms parms = new TweenParms ();

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// The board. Of it, only the end of a won level is here: the board's own logic is not part of
+/// these scripts.
+/// </summary>
+public class MatrixController : MonoBehaviour {
+
+	private static MatrixController _instance;
+	public static MatrixController instance{
+		get{
+			return _instance;
+		}
+	}
+
+	void Awake () {
+		_instance = this;
+	}
+
+	//уровень пройден: сохраняем звезды, открываем следующий уровень
+	public void setLevelFinished(){
+		GameDataController data = GameDataController.instance;
+		data.setStarsCountForLevel(data.selectedLevel, UpperPanelController.instance.previewStarsCount);
+		if(data.selectedLevel == data.curLevel){
+			data.curLevel++;
+			data.newLevelUnlocked = true;
+		}
+		DialogsController.instance.showLevelCompletedDialog();
+	}
+}
