@@ -3,7 +3,7 @@ using System;
 using GoogleMobileAds.Api;
 
 /// <summary>
-/// Persistent singleton. Start copies one store's IDs, then starts Flurry and Heyzap. The other
+/// Persistent singleton. Start copies one store's IDs, then starts Flurry, Heyzap and AdMob. The other
 /// providers start only when their config methods are called.
 /// </summary>
 public class AdsGol : MonoBehaviour
@@ -97,6 +97,7 @@ public class AdsGol : MonoBehaviour
 
         startFlurry();
         initHeyzap();
+        configAdMob();
     }
 
     public void showAdWithDelay()

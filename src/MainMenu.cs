@@ -60,13 +60,13 @@ public class MainMenu : MonoBehaviour {
 		
 	//Lifecycle methods
 	private void Start() {
-		// Only the intro tweens start here; the looping button, title and animal animations are
-		// never called from this class.
+		// The intro tweens start here; each looping animation starts when its intro ends.
 		AdsGol.instance.showAdWithDelay ();
 		showPlayButton ();
 		showSettingsButton ();
 		showTitle ();
 		showClouds ();
+		showAnimals ();
 		// The first star appears after 3 seconds; from then on showStar reschedules itself.
 		Invoke ("showStar", 3);
 	}
@@ -154,6 +154,7 @@ public class MainMenu : MonoBehaviour {
 		parms.Prop ("localScale", new Vector3 (1f, 1f, 1f));
 		parms.Ease (EaseType.EaseOutBack);
 		parms.Delay (0.5f);
+		parms.OnComplete (playPlayButtonAnim);
 		HOTween.To (playButton.gameObject.transform, 1f, parms);
 
 	}
@@ -162,6 +163,7 @@ public class MainMenu : MonoBehaviour {
 		parms.Prop ("localScale", new Vector3 (1f, 1f, 1f));
 		parms.Ease (EaseType.EaseOutBack);
 		parms.Delay (0.5f);
+		parms.OnComplete (playSettingsButtonAnim);
 		HOTween.To (settingsButton.transform, 1f, parms);	
 	}
 	private void playPlayButtonAnim() {
@@ -185,6 +187,7 @@ public class MainMenu : MonoBehaviour {
 		parms.Prop ("localScale", new Vector3 (1f, 1f, 1f));
 		parms.Ease (EaseType.EaseOutBack);
 		parms.Delay (0.3f);
+		parms.OnComplete (playTitleAnim);
 		HOTween.To (titleSprite.transform, 1f, parms);	
 	}
 	private void playTitleAnim() {

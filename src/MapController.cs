@@ -57,7 +57,6 @@ public class MapController : MonoBehaviour {
 
 	//Private
 	private void createTiles() {
-		startYPos = getStartPos ();
 		int tileId = curTile;
 		// Picks the first tile id so the current tile sits inside the five-tile window, and sets
 		// controlIndex to the current tile's slot.
@@ -68,16 +67,17 @@ public class MapController : MonoBehaviour {
 			tileId = curTile - 2;
 			controlIndex = 2;
 		}
-		// Near the end of the map the window is anchored two tiles back; for example with
-		// mapLenght 10 and curTile 9, ids start at 7 and controlIndex is 3.
+		// Near the end of the map the window holds the last five tiles; for example with
+		// mapLenght 10 and curTile 9, ids start at 6 and controlIndex is 3.
 		if ((mapLenght - curTile) < 2) {
-			tileId = curTile - 2;
+			tileId = mapLenght - 4;
 			controlIndex = 3;
 		}
 		if (curTile == mapLenght) {
-			tileId = curTile - 2;
+			tileId = mapLenght - 4;
 			controlIndex = 4;
 		}
+		startYPos = getStartPos ();
 		for (int i = 0; i < 5; i++) {
 			GameObject mapTilePref = (GameObject)Instantiate(Resources.Load("Prefabs/Map/mapTile"));
 			MapTile mapTile = mapTilePref.GetComponent<MapTile> ();
@@ -90,6 +90,8 @@ public class MapController : MonoBehaviour {
 			Debug.Log ("scale == " + mapTile.gameObject.transform.localScale.y.ToString());
 			tileId ++;
 		}
+		lastLoadedMinTileId = mapTilesList[0]._tileId;
+		lastLoadedMaxTileId = mapTilesList [mapTilesList.Count-1]._tileId;
 	}
 
 	private float getStartPos() {
@@ -100,9 +102,9 @@ public class MapController : MonoBehaviour {
 		} else if (curTile == 2) {
 			return -14.4f / 2f;
 		} else {
-			// 14.4 is used as a tile span, so this puts the start one full span below the centre,
-			// -14.4.
-			return (-14.4f / 2f) * 2f;
+			// One tile (7.2) below the centre for each slot under the current tile's, so the
+			// current tile is centred: -14.4 for slot 2.
+			return (-14.4f / 2f) * controlIndex;
 		}
 		
 	}
@@ -195,7 +197,7 @@ public class MapController : MonoBehaviour {
 			}
 			if (mapTilesList [mapTilesList.Count - 1]._tileId == this.mapLenght) {
 				if (mapTilesList [mapTilesList.Count - 1].transform.localPosition.y - distance < 3.2f) {
-					distance = 3.2f - mapTilesList [mapTilesList.Count - 1].transform.localPosition.y;
+					distance = mapTilesList [mapTilesList.Count - 1].transform.localPosition.y - 3.2f;
 				}
 			}
 		}
@@ -206,15 +208,9 @@ public class MapController : MonoBehaviour {
 			if (down) {
 				parms.Prop ("localPosition",
 					new Vector3 (0f, tile.transform.localPosition.y - distance, -1f));
-
-				// Called inside the loop, so the markers are scrolled once per tile, five times
-				// per move.
-				UserImageController.instance.scrollImages (distance, down);
 			} else {
 				parms.Prop ("localPosition",
 					new Vector3 (0f, tile.transform.localPosition.y + distance, -1f));
-
-				UserImageController.instance.scrollImages (distance, down);
 			}
 
 			parms.Ease (EaseType.Linear);
@@ -234,6 +230,8 @@ public class MapController : MonoBehaviour {
 			// this call.
 			HOTween.To (tile.transform, 0f, parms);
 		}
+		// The markers move with the tiles, once per move.
+		UserImageController.instance.scrollImages (distance, down);
 	}
 
 	private void checkMoveTop () {

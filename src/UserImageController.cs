@@ -48,8 +48,7 @@ public class UserImageController : MonoBehaviour {
 
 	//Public
 	public void scrollImages(float distance, bool down) {
-		// Each marker is tweened from its position at the time of the call, so overlapping 0.3 s
-		// tweens can end short of the summed distance.
+		// A zero-duration tween, as for the tiles, so each move lands in full.
 		for (int i = 0; i < images.Count; i++) {
 			TweenParms parms = new TweenParms ();
 			if (down) {
@@ -66,7 +65,7 @@ public class UserImageController : MonoBehaviour {
 				
 			parms.Ease (EaseType.Linear);
 			parms.Delay (0f);
-			HOTween.To (images [i].transform, 0.3f, parms);
+			HOTween.To (images [i].transform, 0f, parms);
 		}
 	}
 
