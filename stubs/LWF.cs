@@ -1,5 +1,6 @@
 // Stand-in for the LWF animation renderer: plain, nothing is drawn. Load gives lwf a root movie;
 // attached movies keep their label and whether they play.
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace LWF {
@@ -11,9 +12,12 @@ namespace LWF {
 		public string name;
 		public string label;
 		public bool playing;
+		public List<Movie> attachedMovies = new List<Movie>();
 
 		public Movie AttachMovie(string linkageName, string attachName, int attachDepth) {
-			return new Movie { name = attachName };
+			Movie movie = new Movie { name = attachName };
+			attachedMovies.Add(movie);
+			return movie;
 		}
 
 		public void GotoLabel(string label) {

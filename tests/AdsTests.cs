@@ -1,0 +1,50 @@
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class AdsTests : GameTest {
+	[Fact]
+	public void adsStartAndShowFromEveryProvider() {
+		start();
+		Assert.Contains("Flurry session started", output.ToString());
+		Assert.Contains("Heyzap started", output.ToString());
+		Assert.Contains("Ad loaded", output.ToString());
+		Assert.False(AdsGol.instance.isHZAvailable());
+		run("wait 1.5");
+		Assert.True(AdsGol.instance.isHZAvailable());
+
+		AdsGol.instance.showAdMobInterstitial();
+		AdsGol.instance.showAdMobInterstitial();
+		Assert.Equal(2, Regex.Matches(output.ToString(), "AdMob interstitial shown: admob-interstitial-google").Count);
+		Assert.Equal(3, Regex.Matches(output.ToString(), "Ad loaded").Count);
+		AdsGol.instance.logEvent("level_won");
+		Assert.Contains("Flurry event: level_won", output.ToString());
+		AdsGol.instance.showLeadBoltAd();
+		Assert.Contains("LeadBolt ad shown", output.ToString());
+	}
+
+	[Fact]
+	public void amazonBuildTakesTheAmazonIds() {
+		Commands.start("TestScene");
+		AdsGol.instance.isAmazon = true;
+		run("wait 0.1");
+		AdsGol.instance.showAdMobInterstitial();
+		Assert.Contains("AdMob interstitial shown: admob-interstitial-amazon", output.ToString());
+	}
+
+	[Fact]
+	public void testScreenButtonsMakeTheirAdCalls() {
+		start("TestScene");
+		run("wait 2", "tap 360 992");
+		Assert.DoesNotContain("shown", output.ToString());
+		run("tap 360 832");
+		Assert.Contains("AdMob interstitial shown", output.ToString());
+		run("tap 360 672");
+		Assert.Contains("No Video available for zoneId adcolony-zone-google", output.ToString());
+		run("tap 360 512");
+		Assert.Contains("LeadBolt ad shown", output.ToString());
+		run("tap 360 352");
+		Assert.Contains("Heyzap interstitial shown", output.ToString());
+		Assert.Equal(64, GUI.skin.button.fontSize);
+	}
+}
