@@ -46,13 +46,15 @@ namespace GoogleMobileAds.Api {
 
 namespace Heyzap {
 	public static class HeyzapAds {
+		// A new session: nothing is fetched yet.
 		public static void Start(string publisherId, int flags) {
+			HZInterstitialAd.fetched = false;
 			Console.WriteLine("Heyzap started: " + publisherId);
 		}
 	}
 
 	public static class HZInterstitialAd {
-		private static bool fetched;
+		internal static bool fetched;
 
 		public static void fetch() {
 			fetched = true;
@@ -70,7 +72,7 @@ namespace Heyzap {
 
 // Videos are available in the configured zones only.
 public static class AdColony {
-	private static string[] zones = new string[0];
+	internal static string[] zones = new string[0];
 
 	public static void Configure(string appVersion, string appId, string[] zoneIds) {
 		zones = zoneIds;
