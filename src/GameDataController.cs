@@ -64,7 +64,7 @@ public class GameDataController : MonoBehaviour {
 		if(heartsCount == maxHearts)
 			nextHeartTime = Time.time + heartRestoreInterval;
 		heartsCount--;
-		updatePanel();
+		updatePanel(true);
 	}
 
 	//купленное сердце не сбрасывает отсчет, восстановленное начинает новый
@@ -73,7 +73,7 @@ public class GameDataController : MonoBehaviour {
 			heartsCount++;
 		if(!bought)
 			nextHeartTime = Time.time + heartRestoreInterval;
-		updatePanel();
+		updatePanel(true);
 	}
 
 	public int getCoinsCount(){
@@ -82,12 +82,12 @@ public class GameDataController : MonoBehaviour {
 
 	public void addCoins(int count){
 		coins += count;
-		updatePanel();
+		updatePanel(false);
 	}
 
 	public void reduceCoins(int count){
 		coins -= count;
-		updatePanel();
+		updatePanel(false);
 	}
 
 	public int getStarsCountForLevel(int level){
@@ -101,10 +101,13 @@ public class GameDataController : MonoBehaviour {
 		levelStars[level] = Math.Max(stars, getStarsCountForLevel(level));
 	}
 
-	private void updatePanel(){
-		if(Panel.instance != null){
-			Panel.instance.updateCoinsCountLabel();
+	//сердца обновляют только свою надпись, монеты только свою
+	private void updatePanel(bool hearts){
+		if(Panel.instance == null)
+			return;
+		if(hearts)
 			Panel.instance.updateHeartsCountLabel();
-		}
+		else
+			Panel.instance.updateCoinsCountLabel();
 	}
 }

@@ -17,11 +17,11 @@ public class MatrixController : MonoBehaviour {
 		_instance = this;
 	}
 
-	//уровень пройден: сохраняем звезды, открываем следующий уровень
+	//уровень пройден: сохраняем звезды, открываем следующий уровень, если его файл есть
 	public void setLevelFinished(){
 		GameDataController data = GameDataController.instance;
 		data.setStarsCountForLevel(data.selectedLevel, UpperPanelController.instance.previewStarsCount);
-		if(data.selectedLevel == data.curLevel){
+		if(data.selectedLevel == data.curLevel && Resources.Load("Levels/level_" + (data.curLevel + 1)) != null){
 			data.curLevel++;
 			data.newLevelUnlocked = true;
 		}

@@ -72,7 +72,7 @@ namespace Heyzap {
 
 // Videos are available in the configured zones only.
 public static class AdColony {
-	internal static string[] zones = new string[0];
+	static string[] zones = new string[0];
 
 	public static void Configure(string appVersion, string appId, string[] zoneIds) {
 		zones = zoneIds;

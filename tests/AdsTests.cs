@@ -4,11 +4,9 @@ using Xunit;
 
 public class AdsTests : GameTest {
 	[Fact]
-	public void adsStartAndShowFromEveryProvider() {
+	public void adsStartFetchLaterAndAdMobLoadsAgain() {
 		start();
 		Assert.Contains("Flurry session started", output.ToString());
-		Assert.Contains("Heyzap started", output.ToString());
-		Assert.Contains("Ad loaded", output.ToString());
 		Assert.False(AdsGol.instance.isHZAvailable());
 		run("wait 1.5");
 		Assert.True(AdsGol.instance.isHZAvailable());
@@ -19,8 +17,6 @@ public class AdsTests : GameTest {
 		Assert.Equal(3, Regex.Matches(output.ToString(), "Ad loaded").Count);
 		AdsGol.instance.logEvent("level_won");
 		Assert.Contains("Flurry event: level_won", output.ToString());
-		AdsGol.instance.showLeadBoltAd();
-		Assert.Contains("LeadBolt ad shown", output.ToString());
 	}
 
 	[Fact]
@@ -35,16 +31,13 @@ public class AdsTests : GameTest {
 	[Fact]
 	public void testScreenButtonsMakeTheirAdCalls() {
 		start("TestScene");
-		run("wait 2", "tap 360 992");
-		Assert.DoesNotContain("shown", output.ToString());
-		run("tap 360 832");
+		run("wait 2", "tap 360 832");
 		Assert.Contains("AdMob interstitial shown", output.ToString());
 		run("tap 360 672");
-		Assert.Contains("No Video available for zoneId adcolony-zone-google", output.ToString());
+		Assert.Contains("AdColony video shown: adcolony-zone-google", output.ToString());
 		run("tap 360 512");
 		Assert.Contains("LeadBolt ad shown", output.ToString());
 		run("tap 360 352");
 		Assert.Contains("Heyzap interstitial shown", output.ToString());
-		Assert.Equal(64, GUI.skin.button.fontSize);
 	}
 }

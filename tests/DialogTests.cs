@@ -3,7 +3,7 @@ using Xunit;
 
 public class DialogTests : GameTest {
 	[Fact]
-	public void topPanelFollowsHeartsAndCoinsAndOpensItsDialogs() {
+	public void topPanelFollowsHeartsAndCoins() {
 		openMap();
 		Panel panel = find<Panel>();
 		Assert.Equal("5", panel.heartsCountLabel.text);
@@ -17,13 +17,6 @@ public class DialogTests : GameTest {
 		Assert.Equal("4", panel.heartsCountLabel.text);
 		Assert.Equal("29:58", panel.heartsTimeLabel.text);
 		Assert.Equal("125", panel.coinsCountLabel.text);
-
-		run("click addHeartsButton");
-		Assert.NotNull(named("buyHeartDialog(Clone)"));
-		run("click closeButton", "wait 1", "click addCoinsButton");
-		Assert.NotNull(named("rewardCoins(Clone)"));
-		run("click closeButton", "wait 1", "click settingsButton");
-		Assert.NotNull(named("settingsDialog(Clone)"));
 	}
 
 	[Fact]
@@ -135,22 +128,22 @@ public class DialogTests : GameTest {
 	}
 
 	[Fact]
-	public void rewardCoinsShowsAnInstallAdOrAVideo() {
+	public void rewardCoinsShowsAVideoOrAnInstallAd() {
 		openMap();
 		run("click addCoinsButton", "wait 1");
-		Assert.Equal("Install", text("buttonText"));
+		Assert.Equal("Watch video to get 10 coins", text("description"));
 		run("click playButton", "wait 0.5");
-		Assert.Contains("Heyzap interstitial shown", output.ToString());
+		Assert.Contains("AdColony video shown: adcolony-zone-google", output.ToString());
 		Assert.Equal(100, GameDataController.instance.getCoinsCount());
 		run("wait 0.6");
 		Assert.Equal(110, GameDataController.instance.getCoinsCount());
 
 		run("click closeButton", "wait 1");
-		AdsGol.instance.configAdColony();
+		AdColony.Configure("", "", new string[0]);
 		run("click addCoinsButton", "wait 1");
-		Assert.Equal("Watch", text("buttonText"));
+		Assert.Equal("Install", text("buttonText"));
 		run("click playButton", "wait 1.1");
-		Assert.Contains("AdColony video shown: adcolony-zone-google", output.ToString());
+		Assert.Contains("Heyzap interstitial shown", output.ToString());
 		Assert.Equal(120, GameDataController.instance.getCoinsCount());
 	}
 

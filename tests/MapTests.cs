@@ -106,7 +106,18 @@ public class MapTests : GameTest {
 	[Fact]
 	public void lockedLevelDoesNotOpen() {
 		openMap();
-		run("click level_2");
+		Vector3 point = Commands.screenPoint(selector(2).transform);
+		Commands.tap(point.x, point.y);
 		Assert.Null(find<LevelSelectDialog>());
+	}
+
+	[Fact]
+	public void winningTheLastLevelLeavesTheMarkerOnIt() {
+		openLevel(14);
+		run("wait 3");
+		UpperPanelController.instance.addPreviewCollectedCount(5, 22);
+		UpperPanelController.instance.addPreviewCollectedCount(4, 20);
+		run("wait 0.1", "click closeButton", "wait 2.5");
+		markerOver(14);
 	}
 }

@@ -34,7 +34,7 @@ namespace UnityEngine {
 		}
 
 		// A clean engine, as at the app's start: every object gone (without callbacks), no invokes,
-		// tweens or input, time 0, AdColony not configured.
+		// tweens or input, time 0.
 		public static void reset() {
 			foreach (GameObject go in roots.ToList()) {
 				markDestroyed(go);
@@ -49,7 +49,6 @@ namespace UnityEngine {
 			Time.now = 0;
 			Input.endFrame();
 			Holoville.HOTween.HOTween.Kill();
-			AdColony.zones = new string[0];
 		}
 
 		// Destroys every root object not kept, then builds the scene; Awake and OnEnable run once

@@ -51,14 +51,10 @@ namespace UnityEngine {
 	}
 
 	public struct Quaternion {
-		public float x;
-		public float y;
 		public float z;
-		public float w;
 
 		public static Quaternion Euler(Vector3 euler) {
-			double half = euler.z * Math.PI / 360;
-			return new Quaternion { z = (float)Math.Sin(half), w = (float)Math.Cos(half) };
+			return new Quaternion { z = (float)Math.Sin(euler.z * Math.PI / 360) };
 		}
 	}
 

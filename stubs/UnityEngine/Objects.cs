@@ -222,10 +222,6 @@ namespace UnityEngine {
 			Engine.invokes.Add(new Invocation { target = this, method = method, time = Time.now + time, rate = repeatRate });
 		}
 
-		public void CancelInvoke() {
-			Engine.invokes.RemoveAll(i => ReferenceEquals(i.target, this));
-		}
-
 		public void CancelInvoke(string method) {
 			Engine.invokes.RemoveAll(i => ReferenceEquals(i.target, this) && i.method == method);
 		}

@@ -112,7 +112,6 @@ namespace UnityEngine {
 
 	public struct Ray {
 		public Vector3 origin;
-		public Vector3 direction;
 	}
 
 	public struct RaycastHit {
@@ -128,8 +127,7 @@ namespace UnityEngine {
 		public Ray ScreenPointToRay(Vector3 point) {
 			Vector3 p = transform.position;
 			return new Ray {
-				origin = new Vector3(p.x + (point.x - Screen.width / 2f) / 100f, p.y + (point.y - Screen.height / 2f) / 100f, p.z),
-				direction = new Vector3(0, 0, 1)
+				origin = new Vector3(p.x + (point.x - Screen.width / 2f) / 100f, p.y + (point.y - Screen.height / 2f) / 100f, p.z)
 			};
 		}
 
