@@ -3,8 +3,8 @@ using System;
 using GoogleMobileAds.Api;
 
 /// <summary>
-/// Persistent singleton. Start copies one store's IDs, then starts Flurry, Heyzap, AdMob and AdColony. The
-/// other providers start only when their config methods are called.
+/// Persistent singleton. Start copies one store's IDs, then starts Flurry, Heyzap, AdMob and
+/// AdColony. The other providers start only when their config methods are called.
 /// </summary>
 public class AdsGol : MonoBehaviour
 {
