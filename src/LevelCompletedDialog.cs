@@ -35,7 +35,7 @@ public class LevelCompletedDialog : MonoBehaviour {
 		DialogsController.instance.removeOpenedDialog (gameObject);
 		if (GameDataController.instance.curLevel > GameDataController.instance.selectedLevel) {
 			GameDataController.instance.selectedLevel ++;
-			LevelParser.readLevel (GameDataController.instance.curLevel);
+			LevelParser.readLevel (GameDataController.instance.selectedLevel);
 			Application.LoadLevel ("MapMenu");
 		} else {
 			Application.LoadLevel ("MapMenu");

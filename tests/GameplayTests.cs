@@ -76,6 +76,10 @@ public class GameplayTests : GameTest {
 		Assert.Equal(2, GameDataController.instance.getStarsCountForLevel(1));
 		Assert.Equal(4, GameDataController.instance.curLevel);
 		Assert.False(GameDataController.instance.newLevelUnlocked);
+		// Next reads the level after the replayed one (level 2: 22 moves).
+		run("click nextLevelButton", "wait 0.1");
+		Assert.Equal(2, GameDataController.instance.selectedLevel);
+		Assert.Equal(22, LevelData.instance.movesCount);
 	}
 
 	[Fact]
