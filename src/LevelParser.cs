@@ -34,11 +34,7 @@ public class LevelParser : MonoBehaviour {
 		
 		if(dataAsset != null){
 			
-			// The XML loads only outside the editor; in the editor the document stays empty and
-			// list[0] below is null, which throws.
-			if(!ProjectSettings.instance.isEditor){
-				loadedData.LoadXml(dataAsset.text);
-			}
+			loadedData.LoadXml(dataAsset.text);
 			
 			XmlNodeList list;
 			

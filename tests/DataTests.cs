@@ -24,6 +24,8 @@ public class DataTests : GameTest {
 		Assert.Equal(-1, data.getElementOnMatrix(16));
 		Assert.Equal(1, data.getHolderType(data.getHolderByIndex(46)));
 
+		// In the editor too.
+		ProjectSettings.instance.isEditor = true;
 		LevelParser.readLevel(8);
 		Assert.Equal(40, data.dirtyPercents);
 		Assert.Equal(-1, data.getHolderByIndex(46));
