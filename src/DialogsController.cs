@@ -128,6 +128,7 @@ public class DialogsController : MonoBehaviour {
 
 	public void removeAllOpenedDialogs(){
 		openedDialogs.Clear();
+		Destroy(modal);
 	}
 
 	private void hideDialog(GameObject dialog){

@@ -76,11 +76,10 @@ public class MainMenu : MonoBehaviour {
 				Application.Quit ();
 			}
 		}
-		// The angle grows by 7.5 degrees per frame, so spin speed depends on frame rate.
-		rotation += 7.5f;
-		// localRotation.z is a quaternion component, not an angle, so the spin is driven almost
-		// entirely by the accumulated rotation value.
-		starSprite.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, starSprite.transform.localRotation.z - rotation));
+		// The angle grows by 7.5 degrees per frame, so spin speed depends on frame rate; it wraps
+		// at 360.
+		rotation = (rotation + 7.5f) % 360f;
+		starSprite.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, -rotation));
 	}
 
 	//Private

@@ -76,9 +76,9 @@ public class ProgressBar : MonoBehaviour {
 		// result is infinite or NaN instead of an exception.
 		float percentCount = count * 100f / (LevelData.instance.threeStarCount * 1.2f)/100f;
 
-		// The fill stops growing once collection reaches 120% of the three-star count.
+		// The fill is full once collection reaches 120% of the three-star count.
 		if(percentCount>=1){
-			return;
+			percentCount = 1;
 		}
 		TweenParms parms = new TweenParms();
 		parms.Prop("localScale",new Vector3(percentCount,1,1));
