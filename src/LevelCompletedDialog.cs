@@ -10,7 +10,7 @@ public class LevelCompletedDialog : MonoBehaviour {
 	public tk2dTextMesh scoreCountLabel;
 	public tk2dSprite[] stars;
 
-	private int startsIndex = 0;
+	private int starsIndex = 0;
 	private float delayToShowStar = 0f;
 
 	void OnEnable(){
@@ -57,7 +57,7 @@ public class LevelCompletedDialog : MonoBehaviour {
 	}
 
 	private void showStar(){
-		if (startsIndex == UpperPanelController.instance.previewStarsCount)
+		if (starsIndex == UpperPanelController.instance.previewStarsCount)
 			return;
 
 		AudioManager.instance.playStarAchivied ();
@@ -67,8 +67,8 @@ public class LevelCompletedDialog : MonoBehaviour {
 		tweenParams.Ease (Holoville.HOTween.EaseType.EaseOutBounce);
 		tweenParams.OnComplete (showStar);
 		tweenParams.Delay(0.1f);
-		Holoville.HOTween.HOTween.To (stars [startsIndex].transform, 0.4f, tweenParams);
-		startsIndex++;
+		Holoville.HOTween.HOTween.To (stars [starsIndex].transform, 0.4f, tweenParams);
+		starsIndex++;
 	}
 	
 	void Update () {

@@ -28,7 +28,7 @@ public class MapController : MonoBehaviour {
 
 	private float _swipeLenght = 10f;
 
-	private bool test = true;
+	private bool moveChecked = true;
 
 	private int controlIndex;
 
@@ -158,7 +158,7 @@ public class MapController : MonoBehaviour {
 		});
 		lastLoadedMinTileId = mapTilesList[0]._tileId;
 		lastLoadedMaxTileId = mapTilesList [mapTilesList.Count-1]._tileId;
-		test = true;
+		moveChecked = true;
 	}
 
 	private void moveTileToBottom() {
@@ -170,7 +170,7 @@ public class MapController : MonoBehaviour {
 
 		lastLoadedMinTileId = mapTilesList[0]._tileId;
 		lastLoadedMaxTileId = mapTilesList [mapTilesList.Count-1]._tileId;
-		test = true;
+		moveChecked = true;
 	}
 		
 	void moveMap(float distance, bool down) {
@@ -220,11 +220,11 @@ public class MapController : MonoBehaviour {
 			// after all tiles have moved.
 			if (i == mapTilesList.Count - 1 && down) {
 				parms.OnComplete (checkMoveTop);
-				test = false;
+				moveChecked = false;
 			}
 			if (i == mapTilesList.Count - 1 && !down) {
 				parms.OnComplete (checkMoveBottom);
-				test = false;
+				moveChecked = false;
 			}
 			// A zero-duration tween applies the position on the next tween update rather than in
 			// this call.
@@ -235,7 +235,7 @@ public class MapController : MonoBehaviour {
 	}
 
 	private void checkMoveTop () {
-		test = true;
+		moveChecked = true;
 
 		// Once the control tile passes y -1.2, the window either recycles a tile (middle slot) or
 		// shifts the control slot toward the end, capped at the last index.
@@ -254,7 +254,7 @@ public class MapController : MonoBehaviour {
 	}
 
 	private void checkMoveBottom() {
-		test = true;
+		moveChecked = true;
 
 		// Mirror of checkMoveTop: past y 1.2 either recycle downward or move the control slot
 		// back, floored at 0.

@@ -10,7 +10,7 @@ public class ProgressBar : MonoBehaviour {
 	public tk2dSprite progressPanel;
 	public tk2dSprite progressSprite;
 
-	List<ProgressStar> startsList = new List<ProgressStar>();
+	List<ProgressStar> starsList = new List<ProgressStar>();
 
 	
 	private static ProgressBar _instance;
@@ -26,11 +26,11 @@ public class ProgressBar : MonoBehaviour {
 	}
 
 	void Start () {
-		addStarts();
+		addStars();
 	}
 
 
-	private void addStarts(){
+	private void addStars(){
 
 		float percentPos;
 		float pos;
@@ -61,7 +61,7 @@ public class ProgressBar : MonoBehaviour {
 			progressStarl.transform.parent = progressPanel.transform.parent.transform;
 			progressStarl.transform.localPosition = new Vector3(pos,0,-0.03f);
 
-			startsList.Add(progressStarl.GetComponent<ProgressStar>());
+			starsList.Add(progressStarl.GetComponent<ProgressStar>());
 
 
 		}
@@ -92,7 +92,7 @@ public class ProgressBar : MonoBehaviour {
 	/// starNumber is 1-based and must be 1 to 3, matching the order the markers were added.
 	/// </summary>
 	public void showStar(int starNumber){
-		startsList[starNumber-1].showFullStar();
+		starsList[starNumber-1].showFullStar();
 	}
 
 	public Vector3 getProgressBarPos(){
