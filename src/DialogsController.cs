@@ -97,7 +97,7 @@ public class DialogsController : MonoBehaviour {
 
 	//Окно с анонсом для ХироМода
 	public void showHeroModeAnnounce(){
-		GameObject dialogGo = (GameObject)Instantiate(Resources.Load("Prefabs/Dialogs/heroModeAnnounce"));
+		Instantiate(Resources.Load("Prefabs/Dialogs/heroModeAnnounce"));
 	}
 
 	//окно сообщаем о неуспешном окончании уровня

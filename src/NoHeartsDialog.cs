@@ -33,7 +33,7 @@ public class NoHeartsDialog : MonoBehaviour {
 	private void updateTimeLabel(){
 
 		//если набрали в результате сердца, закрываем окно
-		if(GameDataController.instance.getHeartsCount() == 5){
+		if(GameDataController.instance.getHeartsCount() == GameDataController.maxHearts){
 			gameObject.GetComponent<BaseDialog>().playCloseAnim();
 			return;
 		}

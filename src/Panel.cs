@@ -70,14 +70,14 @@ public class Panel : MonoBehaviour {
 		parms.Prop ("localPosition", new Vector3 (0f, -1.68f, -5f));
 		parms.Ease (EaseType.EaseOutBack);
 		parms.Delay (0.2f);
-		HOTween.To (this.gameObject.gameObject.transform, 0.5f, parms);
+		HOTween.To (this.gameObject.transform, 0.5f, parms);
 	}
 	private void hidePanelAnim () {
 		TweenParms parms = new TweenParms ();
 		parms.Prop ("localPosition", new Vector3 (0f, 0.65f, -5f));
 		parms.Ease (EaseType.EaseInBack);
 		parms.Delay (0.2f);
-		HOTween.To (this.gameObject.gameObject.transform, 0.3f, parms);
+		HOTween.To (this.gameObject.transform, 0.3f, parms);
 	}
 
 	//Public
@@ -89,7 +89,7 @@ public class Panel : MonoBehaviour {
 		heartsCountLabel.text = GameDataController.instance.getHeartsCount().ToString();
 
 		// Five hearts counts as full: the countdown stops and the buy button hides.
-		if (GameDataController.instance.getHeartsCount() == 5) {
+		if (GameDataController.instance.getHeartsCount() == GameDataController.maxHearts) {
 			heartsTimeLabel.text = "Full";
 			addHeartsButton.gameObject.SetActive (false);
 
