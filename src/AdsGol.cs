@@ -249,12 +249,16 @@ public class AdsGol : MonoBehaviour
     /// </summary>
     string GetVersionName()
     {
-        using AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        using AndroidJavaObject currentActivity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
-        using AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
-        string packageName = currentActivity.Call<string>("getPackageName");
-        using AndroidJavaObject packageInfo = packageManager.Call<AndroidJavaObject>("getPackageInfo", packageName, 0);
-        return packageInfo.Get<string>("versionName");
+        using (AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject currentActivity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity"))
+        using (AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager"))
+        {
+            string packageName = currentActivity.Call<string>("getPackageName");
+            using (AndroidJavaObject packageInfo = packageManager.Call<AndroidJavaObject>("getPackageInfo", packageName, 0))
+            {
+                return packageInfo.Get<string>("versionName");
+            }
+        }
     }
 
     public void configAdColony()
